@@ -145,10 +145,12 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
             if (plus2weeksyn)
             {
                 rd = cmd.ExecuteReader();
-                rd.Read();
                 // The first row of yptwo (ordered by pw) gives the offset, so pw must be an
-                // integer column.
-                plusweek2 = rd.GetInt32(0) -1 ;
+                // integer column. With no term-2 weeks the check further down reports it.
+                if (rd.Read())
+                {
+                    plusweek2 = rd.GetInt32(0) -1 ;
+                }
                 rd.Close();
             }
 
@@ -556,11 +558,13 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
             if (Pw.Count < 1)
             {
                 MessageBox.Show("1학기에 해당되는 주가 편성되지 않았습니다. 학사일정을 올바르게 설정해주세요.");
+                conn.Close();
                 return;
             }
             if (Pw2s.Count < 1)
             {
                 MessageBox.Show("2학기에 해당되는 주가 편성되지 않았습니다. 학사일정을 올바르게 설정해주세요.");
+                conn.Close();
                 return;
             }
             // Grade sets the last table column and the template set: grades 1-2 end at 18, grades
@@ -937,12 +941,12 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
                 {
                     my24row.Replace("주", conv_bang[1][weekcount]);
                 }
-                my24row.Replace("レ기간", Pd2[weekcount]);
                 if (y == 0)
                 {
                     my24row.Replace("レ로스팬", tcounts2[0].ToString());
                     my24row.Replace("월", tjoos[0]);
                 }
+                my24row.Replace("レ기간", Pd2[weekcount]);
                 my24row.Replace("レ비", gg.get_tag2("6", "8", wPdsum2[weekcount]));
                 all24.Append(my24row);
                 my24row.Remove(0, my24row.Length);
@@ -1018,12 +1022,12 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
                     {
                         my24row.Replace("주", conv_bang[1][weekcount]);
                     }
-                    my24row.Replace("レ기간", Pd2[weekcount]);
                     if (y == 0)
                     {
                         my24row.Replace("レ로스팬", tcounts2[x].ToString());
                         my24row.Replace("월", tjoos[x]);
                     }
+                    my24row.Replace("レ기간", Pd2[weekcount]);
                     my24row.Replace("レ비", gg.get_tag2("6", "8", wPdsum2[weekcount]));
 
                     all24.Append(my24row);
