@@ -75,12 +75,12 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
                 plus2weeksyn = false;
             }
 
-            String ToString = "";
+            String toyoil_where = "";
             // Unless toyoil is "1", event rows with huha '7' are left out of both terms' event
             // text.
             if (IniControl.getIni(".\\sett.ini", "set", "toyoil") != "1")
             {
-                ToString = " and huha <> '7'";
+                toyoil_where = " and huha <> '7'";
 
             }
 
@@ -225,7 +225,7 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
 
                 string ok3 = "レ", huda = "", oname = "", prtstr = "";
                 sql = "Select shmd, yuil, nayoung From huhangsa where huno < " +
-                    ok1 + " and huweek = ? and " + whhm + " = '1' " + ToString + " order by huno";
+                    ok1 + " and huweek = ? and " + whhm + " = '1' " + toyoil_where + " order by huno";
                 cmd = new OleDbCommand(sql, conn2);
                 cmd.Parameters.AddWithValue("@huweek", Pw[y]);
                 rd = cmd.ExecuteReader();
@@ -326,7 +326,7 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
 
                 string ok3 = "レ", huda = "", oname = "", prtstr = "";
                 sql = "Select shmd, yuil, nayoung From huhangsa where huno >= " +
-                    ok1 + " and huweek = ? and " + whhm + " = '1' " + ToString + " order by huno";
+                    ok1 + " and huweek = ? and " + whhm + " = '1' " + toyoil_where + " order by huno";
                 cmd = new OleDbCommand(sql, conn2);
                 cmd.Parameters.AddWithValue("@huweek", Pw2s[y]);
                 rd = cmd.ExecuteReader();
