@@ -44,7 +44,7 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
             Cursor.Current = Cursors.WaitCursor;
         }
 
-        private void save_sisu_hml_f(string yyear)
+        private void save_sisu_hml_f(string syear)
         {
             // gg supplies template loading, text measuring, subject indexing and formatting.
             g_siilsu_get.Form1 gg = new g_siilsu_get.Form1(1);
@@ -103,7 +103,6 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
             int Pwsum1 = 0, Pwsum2 = 0;
 
 
-            string syear = yyear;
             // Column name built from the grade. Only events flagged '1' in this grade's column are
             // listed.
             string whhm = "y" + syear;
@@ -1123,7 +1122,6 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
             int wait3 = 0;
             while (rd.Read())
             {
-                wait3 = 0;
                 wait3 = rd.GetInt32(0);
                 // Each pass reads two rows and stores their sum, so consecutive pairs of gsisuin
                 // values in gnum order make one planned figure. Entry s lines up with sub24[s],
