@@ -188,7 +188,7 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
             cmd = new OleDbCommand(sql, conn2);
             rd = cmd.ExecuteReader();
             rd.Read();
-            string ok1 = rd[0].ToString();
+            string baseno = rd[0].ToString();
             rd.Close();
 
             // st2 splits year_table into terms the same way: ano below it is term 1.
@@ -196,7 +196,7 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
             cmd = new OleDbCommand(sql, conn);
             rd = cmd.ExecuteReader();
             rd.Read();
-            string hw2 = rd[0].ToString();
+            string st2 = rd[0].ToString();
             rd.Close();
 
             // The font is only used for measuring text and is disposed after both terms are
@@ -206,7 +206,7 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
             {
                 // Term-1 hours per week for ailsu 1, 4, 5 and 11, counting only rows with achasi
                 // '1'. The ailsu 6 count below fills the second column.
-                sql = "Select count(ano) From year_table Where ano < " + hw2 + " and ailsu in ('1', '4', '5', '11') " +
+                sql = "Select count(ano) From year_table Where ano < " + st2 + " and ailsu in ('1', '4', '5', '11') " +
           "and aweekt = ? and achasi = '1'";
                 cmd = new OleDbCommand(sql, conn);
                 cmd.Parameters.AddWithValue("@aweekt", Pw[y]);
@@ -214,7 +214,7 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
                 PCount.Add(cont);
                 Pdsum1 += cont;
 
-                sql = "Select count(ano) From year_table Where ano < " + hw2 + " and ailsu = '6' " +
+                sql = "Select count(ano) From year_table Where ano < " + st2 + " and ailsu = '6' " +
           "and aweekt = ? and achasi = '1'";
                 cmd = new OleDbCommand(sql, conn);
                 cmd.Parameters.AddWithValue("@aweekt", Pw[y]);
@@ -222,9 +222,9 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
                 hrPCount.Add(cont);
                 hr1sum += cont;
 
-                string ok3 = "レ", huda = "", oname = "", prtstr = "";
+                string hustart = "レ", huda = "", oname = "", prtstr = "";
                 sql = "Select shmd, yuil, nayoung From huhangsa where huno < " +
-                    ok1 + " and huweek = ? and " + whhm + " = '1' " + toyoil_where + " order by huno";
+                    baseno + " and huweek = ? and " + whhm + " = '1' " + toyoil_where + " order by huno";
                 cmd = new OleDbCommand(sql, conn2);
                 cmd.Parameters.AddWithValue("@huweek", Pw[y]);
                 rd = cmd.ExecuteReader();
@@ -234,20 +234,20 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
                     // before it is then not printed.
                     if (rd[0].ToString() == "" || rd[0].ToString() == null)
                     {
-                        ok3 = "レ";
+                        hustart = "レ";
                         huda = "";
                         oname = "レ";
                     }
                     else
                     {
-                        if (ok3 != "レ")
+                        if (hustart != "レ")
                         {
                             // Consecutive rows with the same nayoung are merged into one line.
                             // Only a new name flushes the previous entry with a line break.
                             if (oname != rd[2].ToString())
                             {
-                                prtstr = prtstr + ok3 + huda + " " + oname + "\r\n";
-                                ok3 = rd[0].ToString() + "(" + rd[1].ToString() + ")";
+                                prtstr = prtstr + hustart + huda + " " + oname + "\r\n";
+                                hustart = rd[0].ToString() + "(" + rd[1].ToString() + ")";
                                 huda = "";
                                 oname = rd[2].ToString();
                             }
@@ -263,17 +263,17 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
                         }
                         else
                         {
-                            ok3 = rd[0].ToString() + "(" + rd[1].ToString() + ")";
+                            hustart = rd[0].ToString() + "(" + rd[1].ToString() + ")";
                             huda = "";
                             oname = rd[2].ToString();
                         }
                     }
                 }
                 rd.Close();
-                if (ok3 != "レ")
+                if (hustart != "レ")
                 {
                     // Flushes the last pending entry, which has no trailing line break.
-                    prtstr = prtstr + ok3 + huda + " " + oname;
+                    prtstr = prtstr + hustart + huda + " " + oname;
                 }
 
                 string rstr = prtstr.TrimEnd();
@@ -307,7 +307,7 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
 
             for (int y = 0; y < Pw2.Count; y++)
             {
-                sql = "Select count(ano) From year_table Where ano >= " + hw2 +" and ailsu in ('1', '4', '5', '11') " +
+                sql = "Select count(ano) From year_table Where ano >= " + st2 +" and ailsu in ('1', '4', '5', '11') " +
           "and aweekt = ? and achasi = '1'";
                 cmd = new OleDbCommand(sql, conn);
                 cmd.Parameters.AddWithValue("@aweekt", Pw2s[y]);
@@ -315,7 +315,7 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
                 PCount2.Add(cont);
                 Pdsum2 += cont;
 
-                sql = "Select count(ano) From year_table Where ano >= " + hw2 + " and ailsu = '6' " +
+                sql = "Select count(ano) From year_table Where ano >= " + st2 + " and ailsu = '6' " +
           "and aweekt = ? and achasi = '1'";
                 cmd = new OleDbCommand(sql, conn);
                 cmd.Parameters.AddWithValue("@aweekt", Pw2s[y]);
@@ -323,9 +323,9 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
                 hrPCount2.Add(cont);
                 hr2sum += cont;
 
-                string ok3 = "レ", huda = "", oname = "", prtstr = "";
+                string hustart = "レ", huda = "", oname = "", prtstr = "";
                 sql = "Select shmd, yuil, nayoung From huhangsa where huno >= " +
-                    ok1 + " and huweek = ? and " + whhm + " = '1' " + toyoil_where + " order by huno";
+                    baseno + " and huweek = ? and " + whhm + " = '1' " + toyoil_where + " order by huno";
                 cmd = new OleDbCommand(sql, conn2);
                 cmd.Parameters.AddWithValue("@huweek", Pw2s[y]);
                 rd = cmd.ExecuteReader();
@@ -333,18 +333,18 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
                 {
                     if (rd[0].ToString() == "" || rd[0].ToString() == null)
                     {
-                        ok3 = "レ";
+                        hustart = "レ";
                         huda = "";
                         oname = "レ";
                     }
                     else
                     {
-                        if (ok3 != "レ")
+                        if (hustart != "レ")
                         {
                             if (oname != rd[2].ToString())
                             {
-                                prtstr = prtstr + ok3 + huda + " " + oname + "\r\n";
-                                ok3 = rd[0].ToString() + "(" + rd[1].ToString() + ")";
+                                prtstr = prtstr + hustart + huda + " " + oname + "\r\n";
+                                hustart = rd[0].ToString() + "(" + rd[1].ToString() + ")";
                                 huda = "";
                                 oname = rd[2].ToString();
                             }
@@ -355,16 +355,16 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
                         }
                         else
                         {
-                            ok3 = rd[0].ToString() + "(" + rd[1].ToString() + ")";
+                            hustart = rd[0].ToString() + "(" + rd[1].ToString() + ")";
                             huda = "";
                             oname = rd[2].ToString();
                         }
                     }
                 }
                 rd.Close();
-                if (ok3 != "レ")
+                if (hustart != "レ")
                 {
-                    prtstr = prtstr + ok3 + huda + " " + oname;
+                    prtstr = prtstr + hustart + huda + " " + oname;
                 }
                 
                 string rstr = prtstr.TrimEnd();
@@ -602,10 +602,10 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
             all24.Append(tablehead);
             
             string cid = IniControl.getIni(".\\usd.ini", "login", "user");
-            string[] hsnM = cid.Split('_');
-            string hnanMl = IniControl.getIni(".\\usd.ini", "login", "aname");
+            string[] schoolclass = cid.Split('_');
+            string aname = IniControl.getIni(".\\usd.ini", "login", "aname");
             // The login user must hold at least two '_'-separated parts.
-            all24.Replace("レ학교명", hsnM[0] + " " + hsnM[1] + " 담임 " + hnanMl + " (인)");
+            all24.Replace("レ학교명", schoolclass[0] + " " + schoolclass[1] + " 담임 " + aname + " (인)");
 
             all24.Replace("レ날짜", IniControl.getIni(".\\inis.ini", "ayear", "ayear") + "학년도 1학기");
             all24.Replace("レ시수표", "연간 수업 시수 책정표");
@@ -648,7 +648,7 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
             {
                 row24++;
                 sql = "Select asubj From year_table Where ailsu in ('1', '4', '5') and aweekt = ?  " +
-                    "and ano < " + hw2 + " order by ano";
+                    "and ano < " + st2 + " order by ano";
                 cmd = new OleDbCommand(sql, conn);                
                 cmd.Parameters.AddWithValue("@aweekt", Pw[weekcount]);
                 rd = cmd.ExecuteReader();                
@@ -736,7 +736,7 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
                 {
                     row24++;
                     sql = "Select asubj From year_table Where ailsu in ('1', '4', '5') and aweekt = ?  " +
-                    "and ano < " + hw2 + " order by ano";
+                    "and ano < " + st2 + " order by ano";
                     cmd = new OleDbCommand(sql, conn);                    
                     cmd.Parameters.AddWithValue("@aweekt", Pw[weekcount]);
                     rd = cmd.ExecuteReader();                    
@@ -854,7 +854,7 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
             // also scan term 1's finished text.
             my24row.Append(tablehead);
 
-            my24row.Replace("レ학교명", hsnM[0] + " " + hsnM[1] + " 담임 " + hnanMl + " (인)");
+            my24row.Replace("レ학교명", schoolclass[0] + " " + schoolclass[1] + " 담임 " + aname + " (인)");
             my24row.Replace("レ날짜", IniControl.getIni(".\\inis.ini", "ayear", "ayear") + "학년도 2학기");
             my24row.Replace("レ시수표", "연간 수업 시수 책정표");
             sell = tjoos.Count + 1;
@@ -881,7 +881,7 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
             {
                 row24++;
                 sql = "Select asubj From year_table Where ailsu in ('1', '4', '5') and aweekt = ?  " +
-                    "and ano >= " + hw2 + " order by ano";
+                    "and ano >= " + st2 + " order by ano";
                 cmd = new OleDbCommand(sql, conn);                
                 cmd.Parameters.AddWithValue("@aweekt", Pw2s[weekcount]);
                 rd = cmd.ExecuteReader();                
@@ -962,7 +962,7 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
                 {
                     row24++;
                     sql = "Select asubj From year_table Where ailsu in ('1', '4', '5') and aweekt = ?  " +
-                    "and ano >= " + hw2 + " order by ano";
+                    "and ano >= " + st2 + " order by ano";
                     cmd = new OleDbCommand(sql, conn);                    
                     cmd.Parameters.AddWithValue("@aweekt", Pw2s[weekcount]);
                     rd = cmd.ExecuteReader();                    
@@ -1107,28 +1107,28 @@ namespace dravalio.schoolmaster.hf_save_sisu_subj
             cmd = new OleDbCommand(sql, gcon);
             rd = cmd.ExecuteReader();
             rd.Read();
-            string whont = rd[0].ToString();
+            string gc = rd[0].ToString();
             rd.Close();
 
             // gc "1" uses one shared planned-hours table. Otherwise each grade has its own table
             // named after the grade.
-            string xres = "gsisup";
-            if (whont != "1") { xres = "gsisup" + syear; }
+            string gtable = "gsisup";
+            if (gc != "1") { gtable = "gsisup" + syear; }
 
-            sql = "Select gsisuin From " + xres + " where gyear = ? order by gnum";
+            sql = "Select gsisuin From " + gtable + " where gyear = ? order by gnum";
             cmd = new OleDbCommand(sql, gcon);
             cmd.Parameters.AddWithValue("@gyear", syear);
             rd = cmd.ExecuteReader();
-            int wait3 = 0;
+            int pairsum = 0;
             while (rd.Read())
             {
-                wait3 = rd.GetInt32(0);
+                pairsum = rd.GetInt32(0);
                 // Each pass reads two rows and stores their sum, so consecutive pairs of gsisuin
                 // values in gnum order make one planned figure. Entry s lines up with sub24[s],
                 // and the last entry is the planned value for the second subtotal.
                 rd.Read();
-                wait3 += rd.GetInt32(0);
-                miria3rd.Add(wait3);
+                pairsum += rd.GetInt32(0);
+                miria3rd.Add(pairsum);
             }
             rd.Close();
             gcon.Close();
